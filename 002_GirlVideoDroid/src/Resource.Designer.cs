@@ -16,7 +16,19 @@ namespace GirlVideo.Droid {
             }
         }
         
-
+        public partial class String {
+            
+            // aapt resource value: 0x7f0c0000
+            public const int banner_ad_unit_id = 2131492864;
+            
+            static String() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private String() {
+            }
+        }
+        
         public partial class Xml {
             
             // aapt resource value: 0x7f080000
