@@ -1,16 +1,54 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
+using Android;
+using FormsVideoLibrary;
+using GirlVideo.Droid;
+using GirlVideo.Services;
 using GirlVideo.Services.Helpers;
+using GirlVideo.ViewModels;
+using GirlVideo.Views;
+using Lottie.Forms;
+using Microsoft.AspNetCore.Builder;
+using Xamarin.Forms;
 using Xunit;
 
 namespace GirlVideo.Tests
 {
-    public class AppTests
+    /// <summary>
+    /// The app as MainActivity starts it on the stand-in Android, against the stand-in web service on this machine.
+    /// </summary>
+    public class AppTests : IDisposable
     {
         static readonly string Url = FreeUrl();
+        readonly string root = Directory.CreateTempSubdirectory().FullName;
+        readonly StringWriter screen = new StringWriter();
+        WebApplication videoApi;
+
+        public AppTests()
+        {
+            Environment.SetEnvironmentVariable("VIDEOAPI_URL", Url);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+            Environment.SetEnvironmentVariable("ANDROID_EXTERNAL_STORAGE", Path.Combine(root, "sdcard"));
+            Environment.SetEnvironmentVariable("ANDROID_PERMISSIONS", null);
+            Directory.CreateDirectory(Path.Combine(root, "videos"));
+            Console.SetOut(TextWriter.Synchronized(screen));
+            Trace.Listeners.Add(new TextWriterTraceListener(Console.Out, "screen"));
+        }
+
+        public void Dispose()
+        {
+            Trace.Listeners.Remove("screen");
+            videoApi?.StopAsync().Wait();
+            Directory.Delete(root, true);
+        }
 
         static string FreeUrl()
         {
@@ -19,6 +57,70 @@ namespace GirlVideo.Tests
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return $"http://127.0.0.1:{port}/";
+        }
+
+        byte[] Video(string path, int minutesOld)
+        {
+            var file = Path.Combine(root, "videos", path);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            var bytes = Guid.NewGuid().ToByteArray();
+            File.WriteAllBytes(file, bytes);
+            File.SetLastWriteTimeUtc(file, DateTime.UtcNow.AddMinutes(-minutesOld));
+            return bytes;
+        }
+
+        void Start()
+        {
+            videoApi = VideoApi.Start(Path.Combine(root, "videos"), Url);
+            AndroidDevice.Launch(typeof(MainActivity).Assembly);
+        }
+
+        static Page Shown(int tab = 0) => ((NavigationPage)((TabbedPage)Application.Current.MainPage).Children[tab]).CurrentPage;
+
+        [Fact]
+        public void NewVideosListsTheNewestFirstAndRefreshes()
+        {
+            Video("albums/abc/a.mp4", 10);
+            Video("b.mp4", 5);
+            Start();
+            var viewModel = (ItemsViewModel)Shown().BindingContext;
+            Assert.Equal(new[] { "disk:/b.mp4", "disk:/albums/abc/a.mp4" }, viewModel.Resources.Select(r => r.Path));
+            Assert.Contains("/images/recent.json?type=video&preview_size=L", screen.ToString());
+
+            Video("c.mp4", 1);
+            AndroidDevice.Command("refresh");
+            Assert.Equal("disk:/c.mp4", viewModel.Resources.First().Path);
+        }
+
+        [Fact]
+        public void DailyVideosTabLoadsTheRandomSet()
+        {
+            Video("a.mp4", 10);
+            Video("b.mp4", 5);
+            Start();
+            var launched = screen.ToString().Length;
+            AndroidDevice.Command("tab 2");
+            var viewModel = (RandomViewModel)Shown(1).BindingContext;
+            Assert.Equal(new[] { "disk:/a.mp4", "disk:/b.mp4" }, viewModel.Resources.Select(r => r.Path).OrderBy(p => p));
+            Assert.Contains("/images/random_video.json?type=video", screen.ToString().Substring(launched));
+        }
+
+        [Fact]
+        public void ListStaysEmptyWhenTheWebServiceIsDown()
+        {
+            AndroidDevice.Launch(typeof(MainActivity).Assembly);
+            var viewModel = (ItemsViewModel)Shown().BindingContext;
+            Assert.False(viewModel.IsBusy);
+            Assert.Empty(viewModel.Resources);
+        }
+
+        [Fact]
+        public void AboutOpensTheWebPage()
+        {
+            Start();
+            AndroidDevice.Command("tab 3");
+            AndroidDevice.Command("press");
+            Assert.Contains("Opening https://xamarin.com/platform", screen.ToString());
         }
 
         [Fact]

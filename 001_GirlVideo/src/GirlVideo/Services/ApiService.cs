@@ -21,8 +21,9 @@ namespace GirlVideo.Services
         }
         public ApiService()
         {
-            // Every request passes through HttpLoggingHandler.
-            var client = new System.Net.Http.HttpClient(new HttpLoggingHandler()) { BaseAddress = new Uri("https://videoapi.example") };
+            // Every request passes through HttpLoggingHandler. The setting VIDEOAPI_URL points the app at
+            // another web service.
+            var client = new System.Net.Http.HttpClient(new HttpLoggingHandler()) { BaseAddress = new Uri(Environment.GetEnvironmentVariable("VIDEOAPI_URL") ?? "https://videoapi.example") };
             // The camel-case resolver maps PascalCase properties to camelCase JSON, e.g. IsRecent
             // to isRecent.
             apiService = RestService.For<IAPIService>(client, new RefitSettings { ContentSerializer = new NewtonsoftJsonContentSerializer(new JsonSerializerSettings { ContractResolver = new CamelCasePropertyNamesContractResolver() }) });
