@@ -124,6 +124,38 @@ namespace GirlVideo.Tests
         }
 
         [Fact]
+        public void TappedRowPlaysTheVideoAndHidesTheLoader()
+        {
+            Video("albums/abc/x.mp4", 1);
+            Start();
+            AndroidDevice.Command("row 1");
+            var page = (ItemDetailPage)Shown();
+            Assert.Equal("abc's video", page.Title);
+            Assert.Equal(VideoStatus.Playing, page.FindByName<VideoPlayer>("VideoPlayer").Status);
+            Assert.False(page.FindByName<AnimationView>("AnimationView").IsVisible);
+            Assert.Contains($"VideoView: playing {Url}files/albums/abc/x.mp4", screen.ToString());
+        }
+
+        [Theory]
+        [InlineData("disk:/albums/abc/x.mp4", "abc's video")]
+        [InlineData("disk:/videos/y.mp4", "Video")]
+        [InlineData("disk:/albums", "Video")]
+        public void DetailTitleNamesTheAlbumOwner(string path, string title)
+        {
+            Assert.Equal(title, new ItemDetailViewModel(new Models.Resource { Path = path }).Title);
+        }
+
+        [Fact]
+        public void DetailPageLoadsOneBannerRequest()
+        {
+            Video("x.mp4", 1);
+            Start();
+            AndroidDevice.Command("row 1");
+            var banner = "AdView ca-app-pub-3940256099942544/6300978111 (SMART_BANNER): ad request loaded, test devices TEST_DEVICE_ID_1, TEST_DEVICE_ID_2";
+            Assert.Single(Regex.Matches(screen.ToString(), Regex.Escape(banner)));
+        }
+
+        [Fact]
         public async Task AuthenticatedRequestsCarryTheToken()
         {
             using var listener = new HttpListener { Prefixes = { Url } };
