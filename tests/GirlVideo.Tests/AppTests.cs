@@ -156,6 +156,30 @@ namespace GirlVideo.Tests
         }
 
         [Fact]
+        public void DownloadSavesTheVideoIntoTheGallery()
+        {
+            var bytes = Video("x.mp4", 1);
+            Start();
+            AndroidDevice.Command("row 1");
+            AndroidDevice.Command("press");
+            Assert.True(SpinWait.SpinUntil(() => screen.ToString().Contains("Alert \"Great!\""), 10000));
+            Assert.Equal(bytes, File.ReadAllBytes(Directory.GetFiles(Path.Combine(root, "sdcard", "Movies")).Single()));
+            Assert.True(screen.ToString().IndexOf("Alert \"Be patient\"") < screen.ToString().IndexOf("Alert \"Great!\""));
+        }
+
+        [Fact]
+        public void RefusedPermissionDownloadsNothing()
+        {
+            Environment.SetEnvironmentVariable("ANDROID_PERMISSIONS", "denied");
+            Video("x.mp4", 1);
+            Start();
+            AndroidDevice.Command("row 1");
+            AndroidDevice.Command("press");
+            Assert.DoesNotContain("Be patient", screen.ToString());
+            Assert.False(Directory.Exists(Path.Combine(root, "sdcard", "Movies")));
+        }
+
+        [Fact]
         public async Task AuthenticatedRequestsCarryTheToken()
         {
             using var listener = new HttpListener { Prefixes = { Url } };
