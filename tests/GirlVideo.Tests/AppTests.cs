@@ -180,6 +180,22 @@ namespace GirlVideo.Tests
         }
 
         [Fact]
+        public void StorageKeepsValuesAcrossRestarts()
+        {
+            AndroidDevice.Launch(typeof(MainActivity).Assembly);
+            var storage = new Storage();
+            storage.Save("token", "abc");
+            storage.Save("count", 1);
+            storage.Delete<int>("count");
+            Assert.Equal("abc", storage.Get<string>("token"));
+            Assert.Equal(0, storage.Get<int>("token"));
+            Assert.Equal(0, storage.Get<int>("count"));
+
+            AndroidDevice.Launch(typeof(MainActivity).Assembly);
+            Assert.Equal("abc", new Storage().Get<string>("token"));
+        }
+
+        [Fact]
         public async Task AuthenticatedRequestsCarryTheToken()
         {
             using var listener = new HttpListener { Prefixes = { Url } };
