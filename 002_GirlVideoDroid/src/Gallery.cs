@@ -38,12 +38,13 @@ namespace GirlVideo.Droid
                 var target = Path.Combine(movies, filename);
                 File.Copy(filePath, target, true);
                 MediaScannerConnection.ScanFile(MainActivity.Instance, new[] { target }, null, null);
-                completion(true);
             }
             catch (Exception)
             {
                 completion(false);
+                return;
             }
+            completion(true);
         }
     }
 }
