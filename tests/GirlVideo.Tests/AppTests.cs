@@ -161,8 +161,11 @@ namespace GirlVideo.Tests
             var bytes = Video("x.mp4", 1);
             Start();
             AndroidDevice.Command("row 1");
+            AndroidDevice.Command("back");
+            AndroidDevice.Command("row 1");
             AndroidDevice.Command("press");
             Assert.True(SpinWait.SpinUntil(() => screen.ToString().Contains("Alert \"Great!\""), 10000));
+            Assert.Equal(2, Regex.Matches(screen.ToString(), "Alert \"(Be patient|Great!)\"").Count);
             Assert.Equal(bytes, File.ReadAllBytes(Directory.GetFiles(Path.Combine(root, "sdcard", "Movies")).Single()));
             Assert.True(screen.ToString().IndexOf("Alert \"Be patient\"") < screen.ToString().IndexOf("Alert \"Great!\""));
         }

@@ -62,7 +62,7 @@ namespace GirlVideo.ViewModels
                     // silently.
                     if(Device.RuntimePlatform == Device.iOS)
                     {
-                        MessagingCenter.Send<string, string>("App", "permission_deny", "");
+                        MessagingCenter.Send<ItemDetailViewModel, string>(this, "permission_deny", "");
                     }
                 }
             }
@@ -70,7 +70,7 @@ namespace GirlVideo.ViewModels
 
         async Task DownloadVideo(IGallery galleryService)
         {
-            MessagingCenter.Send<string, string>("App", "video_downloading", "");
+            MessagingCenter.Send<ItemDetailViewModel, string>(this, "video_downloading", "");
             // The name has one-second resolution; two downloads in the same second share a path,
             // and SaveToAlbum deletes the earlier file first.
             var filename = $"{DateTime.Now.ToString("yyyyMMddHHmmss")}.mp4";
@@ -81,7 +81,7 @@ namespace GirlVideo.ViewModels
                 // nothing past video_downloading.
                 galleryService.SaveToGallery(filePath, filename, (success) =>
                 {
-                    MessagingCenter.Send<string, bool>("App", "video_saved", success);
+                    MessagingCenter.Send<ItemDetailViewModel, bool>(this, "video_saved", success);
                 });
             }
         }

@@ -23,21 +23,21 @@ namespace GirlVideo.Views
             // UpdateStatus drives the loader check below.
             VideoPlayer.UpdateStatus += OnPlayRequested;
 
-            // Subscriptions are made in the constructor and never removed here, so each new page
-            // instance adds its own handlers to the "App" messages.
-            MessagingCenter.Subscribe<string, string>("App", "video_downloading", async (sender, arg) =>
+            // Each page hears only its own view model's messages, and MessagingCenter holds the page
+            // weakly, so a closed page neither repeats the alerts nor stays alive.
+            MessagingCenter.Subscribe<ItemDetailViewModel, string>(this, "video_downloading", async (sender, arg) =>
             {
                 // MessagingCenter may deliver on a background thread, and DisplayAlert must run on
                 // the main thread.
                 await Device.InvokeOnMainThreadAsync(() => { DisplayAlert("Be patient", "Your video is downloading", "OK"); });
-            });
+            }, viewModel);
 
-            MessagingCenter.Subscribe<string, string>("App", "permission_deny", async (sender, arg) =>
+            MessagingCenter.Subscribe<ItemDetailViewModel, string>(this, "permission_deny", async (sender, arg) =>
             {
                 await Device.InvokeOnMainThreadAsync(() => { DisplayAlert("Warning", "Please go to setting and accept permission to download video into your gallery", "OK"); });
-            });
+            }, viewModel);
 
-            MessagingCenter.Subscribe<string, bool>("App", "video_saved", async (sender, result) =>
+            MessagingCenter.Subscribe<ItemDetailViewModel, bool>(this, "video_saved", async (sender, result) =>
             {
                 await Device.InvokeOnMainThreadAsync(() => 
                 {
@@ -46,7 +46,7 @@ namespace GirlVideo.Views
                     else
                         DisplayAlert("Error", "There was an error while downloading. Please check your network and try again", "OK");
                 });
-            });
+            }, viewModel);
         }
 
         void OnPlayRequested(object sender, EventArgs e)
