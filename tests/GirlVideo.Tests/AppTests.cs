@@ -140,9 +140,11 @@ namespace GirlVideo.Tests
         [InlineData("disk:/albums/abc/x.mp4", "abc's video")]
         [InlineData("disk:/videos/y.mp4", "Video")]
         [InlineData("disk:/albums", "Video")]
+        [InlineData(null, "Video")]
         public void DetailTitleNamesTheAlbumOwner(string path, string title)
         {
-            Assert.Equal(title, new ItemDetailViewModel(new Models.Resource { Path = path }).Title);
+            var item = path == null ? null : new Models.Resource { Path = path };
+            Assert.Equal(title, new ItemDetailViewModel(item).Title);
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace GirlVideo.ViewModels
                 }
             }
             Title = title;
-            Url = FormsVideoLibrary.VideoSource.FromUri(item.File);
+            Url = FormsVideoLibrary.VideoSource.FromUri(item?.File);
             Item = item;
             DownloadCommand = new Command(async () => await ExecuteDownloadCommand());
         }
