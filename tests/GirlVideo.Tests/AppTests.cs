@@ -115,6 +115,12 @@ namespace GirlVideo.Tests
         }
 
         [Fact]
+        public async Task DownloadFailsWhenTheWebServiceIsDown()
+        {
+            Assert.False(await HttpHelper.SaveToAlbum(Url + "files/x.mp4", Path.Combine(root, "x.mp4")));
+        }
+
+        [Fact]
         public void AboutOpensTheWebPage()
         {
             Start();

@@ -16,9 +16,17 @@ namespace GirlVideo.Services.Helpers
             }
             using (HttpClient client = new HttpClient())
             {
-                // The whole video is held in memory; a non-success HTTP status throws out of this
-                // method rather than returning false.
-                var data = await client.GetByteArrayAsync(video_url);
+                // The whole video is held in memory; no answer or a non-success HTTP status returns
+                // false.
+                byte[] data;
+                try
+                {
+                    data = await client.GetByteArrayAsync(video_url);
+                }
+                catch
+                {
+                    return false;
+                }
                 // An empty body counts as failure and writes nothing.
                 if (data != null && data.Length > 0)
                 {
