@@ -21,7 +21,7 @@ namespace GirlVideo.Views
 
             BindingContext = this.viewModel = viewModel;
             // UpdateStatus drives the loader check below.
-            VideoPlayer.UpdateStatus += OnPlayRequested;
+            VideoPlayer.UpdateStatus += OnUpdateStatus;
 
             // Each page hears only its own view model's messages, and MessagingCenter holds the page
             // weakly, so a closed page neither repeats the alerts nor stays alive.
@@ -49,7 +49,7 @@ namespace GirlVideo.Views
             }, viewModel);
         }
 
-        void OnPlayRequested(object sender, EventArgs e)
+        void OnUpdateStatus(object sender, EventArgs e)
         {
             // Hides the loader for good once the player leaves NotReady; the AND with the current
             // visibility keeps it hidden even if the status later returns to NotReady.
