@@ -30,8 +30,7 @@ namespace GirlVideo.Droid
             };
 
             //Set the layout
-            var layoutParams = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
-            adView.LayoutParameters = layoutParams;
+            adView.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
             //Create an ad request
             var requestbuilder = new AdRequest.Builder();
